@@ -29,7 +29,7 @@ public class AirCraftHandler : MonoBehaviour
 	int currentCoins;
 	AudioSource RingpassAudioSource;
 	public AudioClip RingpassAudioClip;
-	GameObject ratingDialog;
+	public GameObject ratingDialog;
 	private DialogButton button_likeit = null;
 	private DialogButton button_notnow = null;
 	private DialogButton removeAdsButton = null;
@@ -40,7 +40,7 @@ public class AirCraftHandler : MonoBehaviour
 	private SteerableNosewheel frontWheel;
 	
 	public Transform[] paths;
-	private DialogButton FlyButton;
+	public DialogButton FlyButton;
 	private GameObject selectedObjective;
 	private GameObject selectedObjectiveHurdles;
 	private GameObject RadarController;
@@ -461,6 +461,8 @@ public class AirCraftHandler : MonoBehaviour
 			enableOnCrash.SetActive(true);
 		}
 		CalculateGameOverCredentials();		
+		// The message stays for two seconds; then the callback resets the aircraft.
+		Invoke(callbackMethodName, 2f);
 	}
 	
 	public void HideMissionStatMessage(string callbackMethodName)

@@ -8,15 +8,15 @@ public class ObjectiveStrip : MonoBehaviour {
 
 	public TextMesh textMesh;
 	private bool helpShown;
-	private GameObject helpObject;
+	public GameObject helpObject;
 
 
 	// Use this for initialization
 	void Start () {
 	
-		// The level is read from the "Level" PlayerPrefs key. Values outside 1–15 keep the text
+		// The level is read from the "level" PlayerPrefs key. Values outside 1–15 keep the text
 		// set in the scene.
-		int level=PlayerPrefs.GetInt ("Level");
+		int level=PlayerPrefs.GetInt ("level");
 		switch(level)
 		{
 		case 1:

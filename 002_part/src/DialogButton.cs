@@ -2,20 +2,24 @@ using UnityEngine;
 
 /// <summary>
 /// Sprite button hit-tested against the mouse each frame. It raises TouchDown_Click_Event on
-/// release inside its screen rect.
+/// release inside its screen rect, TouchBegin_Click_Event on a press inside it, and
+/// TouchDrag_Click_Event once when a press that began on it slides out.
 /// </summary>
-public class Button : MonoBehaviour {
+public class DialogButton : MonoBehaviour {
 	
 	private bool isActive=true;
 	public Sprite texture1;
 	public Sprite texture2;
 	public bool hasTexture;
 	private bool isTouchDown;
+	private bool isDraggedOut;
 	private SpriteRenderer render;
 	private float px;
 	private float py;
 	
-	public event System.Action TouchDown_Click_Event;
+	public event System.Action<GameObject> TouchDown_Click_Event;
+	public event System.Action<GameObject> TouchBegin_Click_Event;
+	public event System.Action<GameObject> TouchDrag_Click_Event;
 	// Use this for initialization
 	void Start () {
 
@@ -49,6 +53,9 @@ public class Button : MonoBehaviour {
 			if(Input.GetMouseButtonDown(0)){
 				if(createRect().Contains(pos)){
 					this.isTouchDown = true;
+					this.isDraggedOut = false;
+					if(TouchBegin_Click_Event != null)
+						TouchBegin_Click_Event(gameObject);
 					if(hasTexture)
 						render.sprite= texture2;
 					// Grows by 0.05 on each axis over 0.4 s with elastic easing.
@@ -66,6 +73,11 @@ public class Button : MonoBehaviour {
 				}
 				else{
 					iTween.ScaleTo(this.transform.gameObject, iTween.Hash("x",px,"y",py,"time",0.4f,"easetype",iTween.EaseType.easeOutElastic));
+					if(isTouchDown && !isDraggedOut){
+						isDraggedOut = true;
+						if(TouchDrag_Click_Event != null)
+							TouchDrag_Click_Event(gameObject);
+					}
 				}
 			}
 			else if(Input.GetMouseButtonUp(0)){
@@ -79,7 +91,7 @@ public class Button : MonoBehaviour {
 				// The event fires on any release inside the rect; isTouchDown is not part of this
 				// test.
 				if(createRect().Contains(pos) && TouchDown_Click_Event != null)
-					TouchDown_Click_Event();
+					TouchDown_Click_Event(gameObject);
 				
 			}
 			

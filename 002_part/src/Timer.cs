@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Countdown bar drawn with OnGUI; its width shrinks with elapsed unpaused time.
 /// </summary>
-public class GameTimer : MonoBehaviour {
+public class Timer : MonoBehaviour {
 
 	private double start = -1;
 	private double startTime = -1;
@@ -26,7 +26,7 @@ public class GameTimer : MonoBehaviour {
 	/// Loads textures in a MonoBehaviour constructor, which Unity may call off the main thread or
 	/// more than once.
 	/// </summary>
-	public GameTimer()
+	public Timer()
 	{ 
 		texture_gameplay_timebar_clock = (Texture2D) Resources.Load("GamePlay/timebar_clock", typeof(Texture2D));
 		texture_gameplay_timebar = (Texture2D) Resources.Load("GamePlay/timebar", typeof(Texture2D));			
@@ -106,7 +106,7 @@ public class GameTimer : MonoBehaviour {
 		this.startTime = 0;
 	}
 
-	public void StartTime()
+	public void StartTimer()
 	{ 
 		reset();
 		this.startTime = 0;

@@ -1,0 +1,7 @@
+/// <summary>
+/// Start-up settings. Three levels are open on a fresh install, as SelectLevel's default says.
+/// </summary>
+public static class GameConfigurations
+{
+	public const int UnlockedLevelsAtStart = 3;
+}
