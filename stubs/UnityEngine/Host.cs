@@ -31,6 +31,7 @@ namespace UnityEngine
 		/// <summary>Exceptions thrown by scripts: printed and kept, and the frame goes on, as in Unity.</summary>
 		public static readonly List<Exception> Exceptions = new List<Exception>();
 		public static bool QuitRequested { get; internal set; }
+		public static IEnumerable<GameObject> Objects => objects;
 
 		public static void AddScene(string name, Action build) => scenes.Add((name, build));
 		public static void LoadScene(int index) => Load(index);

@@ -82,6 +82,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
 		public Component GetComponent(Type type) => comps.FirstOrDefault(c => type.IsInstanceOfType(c) && c);
+		public T[] GetComponents<T>() => comps.Where(c => c && c is T).Cast<T>().ToArray();
 		public Component GetComponent(string type) => comps.FirstOrDefault(c =>
 		{
 			for (Type t = c.GetType(); t != null; t = t.BaseType) if (t.Name == type) return (bool)c;
