@@ -45,7 +45,7 @@ static class Program
 				var key = Enum.Parse<KeyCode>(a[1], true);
 				Host.SetKey(key, true); Host.Step(); Host.SetKey(key, false);
 				break;
-			case "call": Call(Host.FindAny(a[1]), a[2], a.Length > 3 ? a[3] : null); Host.Step(); break;
+			case "call": Host.Step(); Call(Host.FindAny(a[1]), a[2], a.Length > 3 ? a[3] : null); Host.Step(); break;
 			case "move": Host.FindAny(a[1]).transform.position = new Vector3(F(2), F(3), F(4)); Host.Step(); break;
 			case "pause": Host.SendPause(bool.Parse(a[1])); break;
 			case "show": Show(); break;

@@ -153,7 +153,7 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) => invokes.Add((methodName, Time.time + time));
 
 		public Coroutine StartCoroutine(string methodName) =>
-			StartCoroutine((IEnumerator)Host.Find(GetType(), methodName, 0).Invoke(this, null));
+			StartCoroutine((IEnumerator)Host.Find(GetType(), methodName).Invoke(this, null));
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			Host.Resume(this, routine);
