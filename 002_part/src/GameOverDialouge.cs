@@ -153,7 +153,7 @@ public class GameOverDialouge : MonoBehaviour {
 		Debug.Log("<color=red>"+GameConstants.levelNo+"</color>");
 
 		// Scene 3 is gameplay; after level 10 the player goes to scene 2 instead.
-		if(currentLevel!=10)
+		if(currentLevel<=10)
 			Application.LoadLevel (3);
 		else
 			Application.LoadLevel (2);
