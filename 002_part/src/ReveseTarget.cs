@@ -22,7 +22,6 @@ public class ReveseTarget : MonoBehaviour {
 						if (revMovCheck.ReverseMovment) {
 								Debug.Log ("rotated 1");
 								transform.Rotate (0f, 180, 0f);
-								rotated = true;
 						} else {
 								Debug.Log ("rotated 0");
 								transform.Rotate (0f, 0f, 0f);
