@@ -58,6 +58,7 @@ static class Program
 	/// <summary>What a UI button's On Click does: the named method of a script on the object, with an int, an object's name or a text.</summary>
 	static void Call(GameObject target, string method, string arg)
 	{
+		if (target == null) { Console.WriteLine("? no such object"); return; }
 		foreach (var script in target.GetComponents<MonoBehaviour>())
 			foreach (var m in script.GetType().GetMethods().Where(m => m.Name == method && m.GetParameters().Length == (arg == null ? 0 : 1)))
 			{

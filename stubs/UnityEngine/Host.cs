@@ -182,7 +182,6 @@ namespace UnityEngine
 		internal static void Enable(Behaviour b) { if (!b.live) { b.live = true; Send(b, "OnEnable"); } }
 		internal static void Disable(Behaviour b)
 		{
-			if (b is MonoBehaviour m) m.routines.Clear();
 			if (b.live) { b.live = false; Send(b, "OnDisable"); }
 		}
 		internal static void Activate(GameObject g)
@@ -192,7 +191,11 @@ namespace UnityEngine
 		}
 		internal static void Deactivate(GameObject g)
 		{
-			foreach (var b in g.comps.OfType<Behaviour>().ToList()) Disable(b);
+			foreach (var b in g.comps.OfType<Behaviour>().ToList())
+			{
+				Disable(b);
+				if (b is MonoBehaviour m) m.routines.Clear();
+			}
 			foreach (var c in g.transform.children.ToList()) if (c.gameObject.active) Deactivate(c.gameObject);
 		}
 
