@@ -117,7 +117,6 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public Material material;
 	}
 	public class SpriteRenderer : Renderer { public Sprite sprite; }
 	public class TextMesh : Component { public string text = ""; }
