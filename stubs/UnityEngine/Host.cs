@@ -254,7 +254,7 @@ namespace UnityEngine
 			{
 				var k = (Component)memberwiseClone.Invoke(c, null);
 				k.go = g;
-				k.id = new Object().id;
+				k.id = Object.NextId();
 				k.OnCloned();
 				g.comps.Add(k);
 				map[c] = k;

@@ -9,7 +9,8 @@ namespace UnityEngine
 	public class Object
 	{
 		static int nextId;
-		internal int id = ++nextId;
+		internal int id = NextId();
+		internal static int NextId() => ++nextId;
 		internal bool destroyed;
 		string _name;
 		public virtual string name { get => _name; set => _name = value; }
