@@ -54,7 +54,7 @@ namespace UnityEngine
 			try { build(); } finally { building = false; }
 			foreach (var g in objects.Skip(first).ToList())
 				if (g.activeInHierarchy)
-					foreach (var b in g.comps.OfType<Behaviour>().ToList()) if (b) Wake(b);
+					WakeSelf(g);
 		}
 
 		public static void Run(float seconds)
@@ -74,10 +74,10 @@ namespace UnityEngine
 			Each(list, "Update");
 			foreach (var b in list.Where(Runnable))
 			{
-				var routines = b.routines.Where(r => r.frame < frame && Time.now >= r.until - 1e-6).ToList();
+				var routines = b.routines.Where(r => r.frame < frame && Due(r.until)).ToList();
 				b.routines.RemoveAll(routines.Contains);
 				foreach (var r in routines) Resume(b, r.routine);
-				var invokes = b.invokes.Where(i => Time.now >= i.at - 1e-6).ToList();
+				var invokes = b.invokes.Where(i => Due(i.at)).ToList();
 				b.invokes.RemoveAll(invokes.Contains);
 				foreach (var i in invokes) Send(b, i.method);
 			}
@@ -87,7 +87,7 @@ namespace UnityEngine
 			foreach (var b in list.Where(b => Runnable(b) && b.started)) { GUI.rotation = 0; Send(b, "OnGUI"); }
 			foreach (var b in list.Where(b => Runnable(b) && b.GetComponent<Camera>() is Camera c && c.enabled))
 				Send(b, "OnRenderImage", new RenderTexture(), new RenderTexture());
-			foreach (var d in destroys.Where(d => Time.now >= d.at - 1e-6).ToList()) { destroys.Remove(d); DestroyNow(d.obj); }
+			foreach (var d in destroys.Where(d => Due(d.at)).ToList()) { destroys.Remove(d); DestroyNow(d.obj); }
 			Input.wasHeld = Input.held;
 			Input.touches.Clear();
 			var load = pendingLoad;
@@ -126,6 +126,8 @@ namespace UnityEngine
 			Build(scenes[index].build);
 		}
 
+		/// <summary>A time reached, allowing for the rounding of sixtieths of a second.</summary>
+		static bool Due(double at) => Time.now >= at - 1e-6;
 		static bool Runnable(MonoBehaviour b) => b && b.enabled && b.awoken && b.go.activeInHierarchy;
 		static void Each(List<MonoBehaviour> list, string message)
 		{
@@ -171,7 +173,7 @@ namespace UnityEngine
 			try { if (!routine.MoveNext()) return; }
 			catch (Exception e) { Report(e); return; }
 			double until = routine.Current is WaitForSeconds w ? Time.now + w.seconds : 0;
-			b.routines.Add((routine, (float)until, frame));
+			b.routines.Add((routine, until, frame));
 		}
 
 		internal static void Wake(Behaviour b)
@@ -184,9 +186,13 @@ namespace UnityEngine
 		{
 			if (b.live) { b.live = false; Send(b, "OnDisable"); }
 		}
-		internal static void Activate(GameObject g)
+		static void WakeSelf(GameObject g)
 		{
 			foreach (var b in g.comps.OfType<Behaviour>().ToList()) if (b) Wake(b);
+		}
+		internal static void Activate(GameObject g)
+		{
+			WakeSelf(g);
 			foreach (var c in g.transform.children.ToList()) if (c.gameObject.active) Activate(c.gameObject);
 		}
 		internal static void Deactivate(GameObject g)
@@ -278,13 +284,13 @@ namespace UnityEngine
 				}
 		}
 
-		internal static IEnumerable<Collider> Colliders() =>
+		internal static List<Collider> Colliders() =>
 			objects.Where(g => g.activeInHierarchy).SelectMany(g => g.comps).OfType<Collider>().Where(c => c.enabled && c).ToList();
 
 		/// <summary>Boxes that begin to overlap this frame, with a Rigidbody on one side, get OnTriggerEnter or OnCollisionEnter.</summary>
 		static void Contacts()
 		{
-			var cols = Colliders().ToList();
+			var cols = Colliders();
 			var now = new HashSet<(int, int)>();
 			for (int i = 0; i < cols.Count; i++)
 				for (int j = i + 1; j < cols.Count; j++)

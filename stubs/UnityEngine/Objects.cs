@@ -145,12 +145,12 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		internal List<(IEnumerator routine, float until, int frame)> routines = new List<(IEnumerator, float, int)>();
-		internal List<(string method, float at)> invokes = new List<(string, float)>();
-		internal override void OnCloned() { base.OnCloned(); routines = new List<(IEnumerator, float, int)>(); invokes = new List<(string, float)>(); }
+		internal List<(IEnumerator routine, double until, int frame)> routines = new List<(IEnumerator, double, int)>();
+		internal List<(string method, double at)> invokes = new List<(string, double)>();
+		internal override void OnCloned() { base.OnCloned(); routines = new List<(IEnumerator, double, int)>(); invokes = new List<(string, double)>(); }
 
 		public static void print(object message) => Debug.Log(message);
-		public void Invoke(string methodName, float time) => invokes.Add((methodName, Time.time + time));
+		public void Invoke(string methodName, float time) => invokes.Add((methodName, Time.now + time));
 
 		public Coroutine StartCoroutine(string methodName) =>
 			StartCoroutine((IEnumerator)Host.Find(GetType(), methodName).Invoke(this, null));
