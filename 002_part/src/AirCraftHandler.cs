@@ -185,6 +185,7 @@ public class AirCraftHandler : MonoBehaviour
 		
 		CameraButton=GameObject.Find("CameraButton");
 		CameraButton.GetComponent<DialogButton>().TouchDown_Click_Event+=CameraButton_OnClick;		
+		FlyButton.TouchDown_Click_Event+=FlyButton_OnClick;
 		// Career mode builds no missions, so missionArray is read only outside career mode.
 		if(GameConstants.CurrentGameMode!=GameMode.CareerMode)
 		{missionArray=new MissionLevels[12];
@@ -310,6 +311,8 @@ public class AirCraftHandler : MonoBehaviour
 	
 	public void FlyButton_OnClick(GameObject sender)
 	{		
+		aircraftScript.rigidbody.isKinematic=false;
+		FlyButton.gameObject.SetActive(false);
 	}
 	
 	/// <summary>
@@ -535,7 +538,11 @@ public class AirCraftHandler : MonoBehaviour
 	
 	public void likeItButton_OnClickListener(GameObject sender)
 	{
-		
+		ratingDialog.SetActive(false);
+		EnableButtons(true);
+		PlayerPrefs.SetInt("rateus",-1);
+		PlayerPrefs.Save();
+		AGameUtils.rateUsLink();
 	}
 	
 	public void notNowButton_OnClickListener(GameObject sender)

@@ -42,7 +42,7 @@ public class BikeAnimationController : MonoBehaviour {
 
 		Debug.Log("SteerAngle:"+steerAngle + "Max Steer"+ maximumSteer );
 
-		if(steerAngle < 0 && steerAngle > maximumSteer){
+		if(steerAngle < 0 && steerAngle > -maximumSteer){
 
 			Debug.Log("steer left");
 			steerLeft((-(steerAngle/maximumSteer)));

@@ -76,10 +76,11 @@ public class GameOverDialouge : MonoBehaviour {
 			Debug.Log("incremented level:"+newLevelNo+" Total Unlocked Levels:"+PlayerPrefs.GetInt("UnlockedLevel")+" current Level:"+currentLvl );
 			PlayerPrefs.SetInt("level", newLevelNo);
 			// Unlocks the next level only when the player just beat the highest unlocked one, so
-			// replaying an old level never lowers progress.
+			// replaying an old level never lowers progress; the kept count moves with it.
 			if(currentLvl==GameConstants.levelUnlockedNo)
 			{
 				PlayerPrefs.SetInt("UnlockedLevel", newLevelNo);
+				GameConstants.levelUnlockedNo = newLevelNo;
 				Debug.Log("Setting Level number:"+newLevelNo);
 			}
 			PlayerPrefs.Save();

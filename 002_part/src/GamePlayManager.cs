@@ -35,15 +35,15 @@ public class GamePlayManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Re-enables input; vehicle audio is switched off here just as in PauseGame.
+	/// Re-enables input and the vehicle audio that PauseGame switched off.
 	/// </summary>
 	public void ResumeGame(){
 		gameIsPaued = false;
 		// enable user input
 		vmgr.getCurrentVehicle().controls.SetActive(true);
 		
-		// disable sounds
+		// enable sounds
 		if(vmgr.getCurrentVehicle().vehicle.gameObject.audio)
-			vmgr.getCurrentVehicle().vehicle.gameObject.audio.enabled = false;
+			vmgr.getCurrentVehicle().vehicle.gameObject.audio.enabled = true;
 	}
 }

@@ -14,9 +14,9 @@ public class ObjectiveStrip : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-		// The level is read from the "level" PlayerPrefs key. Values outside 1–15 keep the text
-		// set in the scene.
-		int level=PlayerPrefs.GetInt ("level");
+		// The level played is read from GameConstants. Values outside 1–15 keep the text set in
+		// the scene.
+		int level=GameConstants.levelNo;
 		switch(level)
 		{
 		case 1:

@@ -68,6 +68,10 @@ public class Sensor : MonoBehaviour {
 		if (!aircraft) {
 			aircraft = GameObject.FindWithTag ("AircraftModel").GetComponent<AirCraftHandler>();
 		}
+		// A graze blocks the hurdles until resetTimer's time is up.
+		if (failed && resetTimer.Toggle ()) {
+			failed = false;
+		}
 		if (!GameConstants.isGameOver && !GameConstants.isGamePaused) {			
 		
 			// Above altitude 6 the counter grows by 0.05 per frame, so takeoff is confirmed after
@@ -119,7 +123,7 @@ public class Sensor : MonoBehaviour {
 	void OnTriggerEnter(Collider collider){				
 		
 		if (!isEnter && collider.tag == "Hurdle") {	
-			// Touching a hurdle's mesh sets failed, which stops later box triggers from counting.
+			// Touching a hurdle's mesh sets failed, which stops box triggers from counting for 2.5 s.
 			if (collider.GetType () == typeof(MeshCollider)) {
 				failed=true;
 				Debug.Log ("Failed");

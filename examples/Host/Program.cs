@@ -63,8 +63,8 @@ static class Program
 			foreach (var m in script.GetType().GetMethods().Where(m => m.Name == method && m.GetParameters().Length == (arg == null ? 0 : 1)))
 			{
 				Type p = m.GetParameters().FirstOrDefault()?.ParameterType;
-				object value = p == null ? null : p == typeof(int) ? int.Parse(arg) : p == typeof(GameObject) ? Host.FindAny(arg) : (object)arg;
 				if (p == typeof(int) && !int.TryParse(arg, out _)) continue;
+				object value = p == null ? null : p == typeof(int) ? int.Parse(arg) : p == typeof(GameObject) ? Host.FindAny(arg) : (object)arg;
 				m.Invoke(script, p == null ? null : new[] { value });
 				return;
 			}

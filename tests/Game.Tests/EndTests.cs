@@ -50,6 +50,9 @@ public class EndTests : Scene
 		Assert.True(over.loading.activeSelf);
 		Assert.Equal(3, GameConstants.levelNo);
 		Assert.Equal(new[] { "3" }, Host.LoadRequests);
+		Object.Destroy(over.gameObject);
+		GameOver("completed", 3);
+		Assert.Equal(4, PlayerPrefs.GetInt("UnlockedLevel"));
 	}
 
 	[Fact]
@@ -230,13 +233,23 @@ public class EndTests : Scene
 	public void GamePlayManagerSwitchesTheVehicleControlsWithPause()
 	{
 		GamePlayManager play = null;
-		Build(() => { play = Add<GamePlayManager>("Play"); play.vmgr = Levels().veichleManager; });
+		AudioSource sound = null;
+		Build(() =>
+		{
+			play = Add<GamePlayManager>("Play");
+			play.vmgr = Levels().veichleManager;
+			sound = play.vmgr.getCurrentVehicle().vehicle.AddComponent<AudioSource>();
+			sound.enabled = false;
+		});
+		Assert.True(sound.enabled);
 		Assert.True(GameManager.instance.TestMode);
 		Assert.Contains("hideBanner True", Log);
 		play.PauseGame();
 		Assert.False(play.vmgr.getCurrentVehicle().controls.activeSelf);
 		Assert.True(play.gameIsPaued);
+		Assert.False(sound.enabled);
 		play.ResumeGame();
 		Assert.True(play.vmgr.getCurrentVehicle().controls.activeSelf);
+		Assert.True(sound.enabled);
 	}
 }

@@ -101,11 +101,19 @@ public class FlightTests : Scene
 		Click(600, 300);
 		Assert.False(handler.ratingDialog.activeSelf);
 		Assert.Equal(0, PlayerPrefs.GetInt("rateus"));
+		handler.ratingDialog.SetActive(true);
+		Click(300, 300);
+		Assert.False(handler.ratingDialog.activeSelf);
+		Assert.Equal(-1, PlayerPrefs.GetInt("rateus"));
+		Assert.Equal(new[] { AGameUtils.RATE_US_URL }, Host.OpenedUrls);
 		handler.GameOver_NextButton_OnClick(null);
 		Assert.Equal(3, GameConstants.levelNo);
 		Assert.Equal(3000f, root.transform.position.z);
 		Assert.True(handler.FlyButton.gameObject.activeSelf);
 		Assert.False(GameConstants.isGameOver);
+		Click(860, 100);
+		Assert.False(root.rigidbody.isKinematic);
+		Assert.False(handler.FlyButton.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -178,7 +186,7 @@ public class FlightTests : Scene
 	}
 
 	[Fact]
-	public void TouchingAHurdlesMeshFailsTheSensorSoLaterBoxesDoNotCount()
+	public void AGrazeOfAHurdlesMeshBlocksTheHurdlesForTwoAndAHalfSeconds()
 	{
 		Aircraft(2);
 		var mesh = Obj("Mesh");
@@ -188,6 +196,9 @@ public class FlightTests : Scene
 		Assert.Contains("Failed", Log);
 		FlyTo(2050);
 		Assert.True(Host.FindAny("Ring2-0").activeSelf);
+		Host.Run(2.5f);
+		FlyTo(2100);
+		Assert.False(Host.FindAny("Ring2-1").activeSelf);
 	}
 
 	[Fact]

@@ -4,6 +4,24 @@ using Xunit;
 
 public class OtherTests : Scene
 {
+	class CountingCamera : AircraftCamera
+	{
+		public int on, off;
+		protected override void OnCameraEnabled() => on++;
+		protected override void OnCameraDisabled() => off++;
+	}
+
+	[Fact]
+	public void AircraftCameraCallsItsHooksOnlyWhenTheStateChanges()
+	{
+		var camera = Add<CountingCamera>("Camera");
+		camera.SetCameraActive(true);
+		camera.SetCameraActive(true);
+		camera.SetCameraActive(false);
+		camera.SetCameraActive(false);
+		Assert.Equal((1, 1), (camera.on, camera.off));
+	}
+
 	[Fact]
 	public void ThrottleSliderSetsBothEnginesInputAndState()
 	{

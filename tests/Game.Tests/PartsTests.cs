@@ -129,12 +129,12 @@ public class PartsTests : Scene
 		mover.transform.position = new Vector3(0, 0, 0.5f);
 		Host.Step();
 		Assert.Equal(0.5f, mover.GetComponent<Animator>().GetFloat("speed"), 3);
-		bike.animateSteer(-10, -30);
+		bike.animateSteer(-10, 30);
 		Assert.True(bike.animationComponent.IsPlaying("DriveLeft"));
 		bike.animateSteer(10, 30);
 		Assert.True(bike.animationComponent.IsPlaying("DriveRight"));
 		bike.animateReverse();
-		bike.animateSteer(-10, -30);
+		bike.animateSteer(-10, 30);
 		Assert.True(bike.animationComponent.IsPlaying("reverse"));
 		bike.animateIdel();
 		Assert.True(bike.animationComponent.IsPlaying("Idel"));

@@ -243,7 +243,8 @@ public class PlayTests : Scene
 	[Fact]
 	public void ObjectiveStripShowsTheLevelObjectiveThenEachFinishedOneAndHidesTheHelp()
 	{
-		PlayerPrefs.SetInt("level", 2);
+		PlayerPrefs.SetInt("level", 4);
+		GameConstants.levelNo = 2;
 		ObjectiveStrip strip = null;
 		PickPointObjective pick = null;
 		Build(() =>
