@@ -71,7 +71,6 @@ public class SmoothFollow : MonoBehaviour
 
     public virtual void Update()
     {
-        height += 0.01f;
         int num = default(int);
         int num2 = default(int);
         int num3 = default(int);
@@ -148,7 +147,7 @@ public class SmoothFollow : MonoBehaviour
                                 num3 = ((int)(touch2.y));
                                 num4 = ((int)(Input.mousePosition.y));
                                 angle_offsetX += (((num2 - num)) / 2);
-                                height_offsetY += (((num4 - num3)) / 20f);
+                                height_offsetY -= (((num4 - num3)) / 20f);
                                 if (!((height_offsetY >= 0)))
                                     height_offsetY = 0;
                                 if (!((height_offsetY <= getY(50f)))) height_offsetY = getY(50f);

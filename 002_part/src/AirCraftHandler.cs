@@ -373,13 +373,14 @@ public class AirCraftHandler : MonoBehaviour
 					RingpassAudioSource.Play();
 					missionIndex++;
 					CalculateScore(hurdleIndex);
-					// Only here are coins added to the total, the next level unlocked (levelNo+1)
-					// and both saved.
+					// Only here are coins added to the total, the next level unlocked (levelNo+1,
+					// never lowered) and both saved.
 					if(missionIndex>=missionArray[GameConstants.levelNo].levelValues.Length)
 					{		
 						GameConstants.totalCoins+=currentCoins;				
 						GameConstants.isGameOver=true;			
-						PlayerPrefs.SetInt("unlockedlevels",GameConstants.levelNo+1);	
+						if(GameConstants.levelNo+1>PlayerPrefs.GetInt("unlockedlevels"))
+							PlayerPrefs.SetInt("unlockedlevels",GameConstants.levelNo+1);	
 						PlayerPrefs.SetInt("totalcoins",GameConstants.totalCoins);
 						PlayerPrefs.Save ();
 						Debug.Log("Game Mission Completed ");

@@ -51,6 +51,7 @@ public class Arrow : MonoBehaviour {
 		}
 	}
 	void OnDisable(){	
+		LevelObject.Objective_Complete-= objectiveCallBack;
 
 	}	
 }

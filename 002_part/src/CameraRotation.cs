@@ -16,6 +16,6 @@ public class CameraRotation : MonoBehaviour {
 		Vector3 shootDir = cameraTarget.position - transform.position ;
 		float instance = shootDir.magnitude;
 		Vector3 v = transform.position;
-		Debug.DrawLine ( v, shootDir/instance, Color.red);
+		Debug.DrawLine ( v, v + shootDir/instance, Color.red);
 	}
 }

@@ -26,13 +26,13 @@ public class ChangeRotOfObjectOnClick : MonoBehaviour
 		/// </summary>
 		void onClick (GameObject sender)
 		{
-			if(objectToBeRotated.transform.rotation.y != rotVect.y)
+			if(objectToBeRotated.transform.eulerAngles.y != rotVect.y)
 				objectToBeRotated.transform.Rotate (rotVect.x, rotVect.y, rotVect.z);
 		}
 
 		void onClickUp (GameObject sender)
 		{
-			if(objectToBeRotated.transform.rotation.y != endRotation.y)
+			if(objectToBeRotated.transform.eulerAngles.y != endRotation.y)
 				objectToBeRotated.transform.Rotate (endRotation.x, endRotation.y, endRotation.z);
 		}
 }

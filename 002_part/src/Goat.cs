@@ -67,21 +67,21 @@ public class Goat : MonoBehaviour {
 					Debug.Log("Fire Button Hit by ray");
 					if(Input.GetTouch(i).phase==TouchPhase.Began)
 					{
-						// fingerId is saved but never checked, so any finger ending on the button
-						// stops the water.
+						// Only the finger that pressed the button stops the water, wherever it
+						// lifts.
 						fingerId=Input.GetTouch(i).fingerId;
 						Debug.Log("touch begin, finger id"+fingerId);
 						waterParticles.SetActive(true);
 						waterAudio.Play();
 					}
-					if(Input.GetTouch(i).phase==TouchPhase.Ended)
-					{
-						waterParticles.SetActive(false);
-						waterAudio.Stop();
-						Debug.Log("touch ended");
-						fingerId=-1;
-					}
 				}
+			}
+			if(Input.GetTouch(i).phase==TouchPhase.Ended && Input.GetTouch(i).fingerId==fingerId)
+			{
+				waterParticles.SetActive(false);
+				waterAudio.Stop();
+				Debug.Log("touch ended");
+				fingerId=-1;
 			}
 		}
 	}else
@@ -97,13 +97,14 @@ public class Goat : MonoBehaviour {
 				{
 					waterParticles.SetActive(true);
 					waterAudio.Play();
-				}else if(Input.GetMouseButtonUp(0)&& hit.transform.name=="FireButton")
-				{
-					waterParticles.SetActive(false);
-					waterAudio.Stop();
 				}
 			}
 		}	
+		if(Input.GetMouseButtonUp(0))
+		{
+			waterParticles.SetActive(false);
+			waterAudio.Stop();
+		}
 	}
 }
 		public bool CheckRaycasting()

@@ -10,8 +10,8 @@ public class HightCollider : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider collider){
 		isHightReached = true;
-		// Assumes the collider has a parent; a root collider throws here.
-		if(collider.gameObject.transform.parent.gameObject.name==string.Empty){
+		// A root collider has no parent name to check.
+		if(collider.gameObject.transform.parent != null && collider.gameObject.transform.parent.gameObject.name==string.Empty){
 			Debug.Log("Monster Truck Collided");
 		}
 

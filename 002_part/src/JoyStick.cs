@@ -60,7 +60,7 @@ public class JoyStick : MonoBehaviour {
 				OnMouseDragEvent(Input.GetTouch(i).position);
 			}
 			
-			if(Input.GetTouch(i).phase==TouchPhase.Ended)
+			if(Input.GetTouch(i).phase==TouchPhase.Ended || Input.GetTouch(i).phase==TouchPhase.Canceled)
 			{	
 				// Catched that finger exits, set it as finished
 

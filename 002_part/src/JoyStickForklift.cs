@@ -52,7 +52,7 @@ public class JoyStickForklift : MonoBehaviour
 							OnMouseDragEvent(Input.GetTouch(c).position);
 						}
 					}
-					if(Input.GetTouch(c).phase==TouchPhase.Ended)
+					if(Input.GetTouch(c).phase==TouchPhase.Ended || Input.GetTouch(c).phase==TouchPhase.Canceled)
 					{
 						if(Input.GetTouch(c).fingerId==fingerId)
 						{

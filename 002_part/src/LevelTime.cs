@@ -21,6 +21,7 @@ public class LevelTime : MonoBehaviour {
 
 		if(levelTime <= 0){
 			levelManager.levelFailed(null);
+			enabled = false;
 		}
 
 		calculateTimeValeus();

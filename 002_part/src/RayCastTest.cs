@@ -23,6 +23,6 @@ public class RayCastTest : MonoBehaviour {
 		// A zero targetDist makes direction NaN.
 		Vector3 direction = toTarget / targetDist;
 				
-		Debug.DrawLine(transform.position, endpos.forward, Color.red);
+		Debug.DrawLine(transform.position, transform.position + endpos.forward, Color.red);
 	}
 }

@@ -110,7 +110,7 @@ public class RotateCameraTarget : MonoBehaviour {
 			Debug.Log("normalCameraTarget");
 			
 			rotated = false;
-			cameraTarget.Rotate(0f, 0f, 0f);
+			cameraTarget.Rotate(0f, -rotateAngle, 0f);
 		}
 	}
 }

@@ -46,7 +46,7 @@ public class Sensor : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Puts the aircraft back to landed with no takeoff, and clears both counters.
+	/// Puts the aircraft back to landed with no takeoff or graze, and clears both counters.
 	/// </summary>
 	public void Reset ()
 	{
@@ -59,6 +59,7 @@ public class Sensor : MonoBehaviour {
 		count = 0;
 		landingCount = 0;
 		takeoffCount = 0;
+		failed = false;
 
 	}
 	RaycastHit hit;

@@ -23,20 +23,19 @@ public class Timer : MonoBehaviour {
 	private Rect timebar_rect;
 
 	/// <summary>
-	/// Loads textures in a MonoBehaviour constructor, which Unity may call off the main thread or
-	/// more than once.
+	/// Loads the textures and sets up the bar when the object wakes, as the engine allows no
+	/// loading in a MonoBehaviour constructor.
 	/// </summary>
-	public Timer()
+	void Awake()
 	{ 
 		texture_gameplay_timebar_clock = (Texture2D) Resources.Load("GamePlay/timebar_clock", typeof(Texture2D));
 		texture_gameplay_timebar = (Texture2D) Resources.Load("GamePlay/timebar", typeof(Texture2D));			
 		texture_gameplay_timerbar_back = (Texture2D) Resources.Load("GamePlay/timebar_back", typeof(Texture2D));
 
-		// Height is scaled with getX, not getY, unlike the drawing helpers.
 		timebar_rect = new Rect (	Utils.getX (525f),
 		                           Utils.getY (25f),
 		                           Utils.getX (texture_gameplay_timebar.width),
-		                           Utils.getX (texture_gameplay_timebar.height));
+		                           Utils.getY (texture_gameplay_timebar.height));
 
 	}
 

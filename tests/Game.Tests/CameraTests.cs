@@ -16,6 +16,7 @@ public class CameraTests : Scene
 		Assert.Equal(5f, follow.transform.position.y, 2);
 		Assert.Equal(-10f, follow.transform.position.z, 2);
 		Assert.Equal(0f, follow.transform.eulerAngles.y, 2);
+		follow.SetTarget(follow.target);
 		Host.SetMouse(480, 320, true);
 		Host.Step();
 		Host.SetMouse(520, 280, true);
@@ -105,9 +106,10 @@ public class CameraTests : Scene
 		Assert.Equal(30f, turner.cameraTarget.eulerAngles.y, 3);
 		turner.transform.position = new Vector3(20, 2, 0);
 		Host.Step();
+		Assert.Equal(0f, turner.cameraTarget.eulerAngles.y % 360, 3);
 		turner.transform.position = new Vector3(0, 2, 0);
 		Host.Step();
-		Assert.Equal(60f, turner.cameraTarget.eulerAngles.y, 3);
+		Assert.Equal(30f, turner.cameraTarget.eulerAngles.y, 3);
 	}
 
 	[Fact]

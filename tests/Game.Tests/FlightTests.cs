@@ -119,6 +119,7 @@ public class FlightTests : Scene
 	[Fact]
 	public void AWrongHurdleFailsTheMissionWhileLandingsAndListedNegativesDoNot()
 	{
+		PlayerPrefs.SetInt("unlockedlevels", 3);
 		Aircraft(1);
 		handler.CheckMissionStat(5);
 		handler.CheckMissionStat(-3);
@@ -138,6 +139,7 @@ public class FlightTests : Scene
 		handler.CheckMissionStat(1);
 		Assert.True(GameConstants.isGameOver);
 		Assert.Equal(20, GameConstants.totalCoins);
+		Assert.Equal(3, PlayerPrefs.GetInt("unlockedlevels"));
 	}
 
 	[Fact]
@@ -199,6 +201,10 @@ public class FlightTests : Scene
 		Host.Run(2.5f);
 		FlyTo(2100);
 		Assert.False(Host.FindAny("Ring2-1").activeSelf);
+		FlyTo(1500);
+		handler.RestartButton_OnClick(null);
+		FlyTo(2050);
+		Assert.False(Host.FindAny("Ring2-0").activeSelf);
 	}
 
 	[Fact]

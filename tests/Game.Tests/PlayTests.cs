@@ -292,5 +292,7 @@ public class PlayTests : Scene
 		Host.Run(119.5f);
 		Assert.Equal("falied", PlayerPrefs.GetString("levelState"));
 		Assert.True(m.gameOverDialouge.activeSelf);
+		Host.Run(1);
+		Assert.Equal(1, Count(Log, "LevelManager--> failed"));
 	}
 }

@@ -148,8 +148,8 @@ public class VehicleTests : Scene
 			Host.SetTouches(new Touch { position = at, phase = degrees == 90 ? TouchPhase.Began : TouchPhase.Moved });
 			Host.Step();
 		}
-		Assert.InRange(bus.steer, 45f, 55f);
-		Assert.InRange(Host.Drawn.Single().rotation, 45f, 55f);
+		Assert.Equal(60f, bus.steer);
+		Assert.Equal(60f, Host.Drawn.Single().rotation);
 		Frames(5);
 		Assert.Equal(0f, bus.steer);
 	}
@@ -224,6 +224,15 @@ public class VehicleTests : Scene
 		Host.Step();
 		Assert.False(goat.waterParticles.activeSelf);
 		Assert.False(goat.waterAudio.isPlaying);
+		Host.SetPlatform(RuntimePlatform.Android);
+		Host.SetTouches(new Touch { position = new Vector2(646, 209), phase = TouchPhase.Began, fingerId = 1 });
+		Host.Step();
+		Host.SetTouches(new Touch { position = new Vector2(646, 209), phase = TouchPhase.Ended, fingerId = 2 });
+		Host.Step();
+		Assert.True(goat.waterParticles.activeSelf);
+		Host.SetTouches(new Touch { position = new Vector2(100, 500), phase = TouchPhase.Ended, fingerId = 1 });
+		Host.Step();
+		Assert.False(goat.waterParticles.activeSelf);
 		goat.moveJoystickObject.transform.position += new Vector3(3, 1.5f, 0);
 		Host.Step();
 		Assert.Equal(0.5f, goat.transform.eulerAngles.y, 3);
