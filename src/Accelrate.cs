@@ -7,9 +7,9 @@ public class Accelrate : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Needs a DialogButton on the same object. The handlers are wired once, in Start.
-		DialogButton dialog1 = gameObject.GetComponent<DialogButton>();
-		dialog1.TouchBegin_Click_Event += clickStart;
-		dialog1.TouchDown_Click_Event += clickEnd;
+		DialogButton button = gameObject.GetComponent<DialogButton>();
+		button.TouchBegin_Click_Event += clickStart;
+		button.TouchDown_Click_Event += clickEnd;
 	}
 	
 	// Update is called once per frame

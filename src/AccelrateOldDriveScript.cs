@@ -6,10 +6,10 @@ public class AccelrateOldDriveScript : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		DialogButton dialog1 = gameObject.GetComponent<DialogButton>();
-		dialog1.TouchBegin_Click_Event += clickStart;
-		dialog1.TouchDown_Click_Event += clickEnd;
-		dialog1.TouchDrag_Click_Event += clickEnd;    //this is used to restore from down to up state generated due slidein Or out of button by user
+		DialogButton button = gameObject.GetComponent<DialogButton>();
+		button.TouchBegin_Click_Event += clickStart;
+		button.TouchDown_Click_Event += clickEnd;
+		button.TouchDrag_Click_Event += clickEnd;    //this is used to restore from down to up state generated due slidein Or out of button by user
 	}
 	
 	// Update is called once per frame

@@ -43,7 +43,7 @@ public class AirCraftHandler : MonoBehaviour
 	public DialogButton FlyButton;
 	private GameObject selectedObjective;
 	private GameObject selectedObjectiveHurdles;
-	private GameObject RadarController;
+	private GameObject RadarCamera;
 	
 	private Sensor sensor;
 	private Vector3 MissionStatsDisplayMessageOldPosition;
@@ -72,9 +72,9 @@ public class AirCraftHandler : MonoBehaviour
 			CrashCamera=GameObject.Find("CrashCamera").GetComponent<Camera>();		
 			CrashCamera.enabled=false;
 		}
-		if(this.RadarController==null)
+		if(this.RadarCamera==null)
 		{		
-			this.RadarController = GameObject.Find("RadarCamera");
+			this.RadarCamera = GameObject.Find("RadarCamera");
 			
 			
 			// An AudioSource is added whenever this branch runs. Each call adds another component.
@@ -158,7 +158,7 @@ public class AirCraftHandler : MonoBehaviour
 		
 		CrashCamera = GameObject.Find("CrashCamera").GetComponent<Camera>();
 		CrashCamera.enabled=false;
-		this.RadarController = GameObject.Find("RadarCamera");
+		this.RadarCamera = GameObject.Find("RadarCamera");
 		
 		if(RingpassAudioClip!=null)
 		{
@@ -329,16 +329,16 @@ public class AirCraftHandler : MonoBehaviour
 				// its position.
 				if(hurdleIndex<0)
 				{
-					bool flag=false;
+					bool listed=false;
 					for(int k=0;k<missionArray[GameConstants.levelNo].levelValues.Length;k++)
 					{
 						if(missionArray[GameConstants.levelNo].levelValues[k]==hurdleIndex)
 						{
-							flag=true;
+							listed=true;
 							break;
 						}
 					}
-					if(flag)
+					if(listed)
 					{
 						missionIndex++;
 						CalculateScore(hurdleIndex);
@@ -682,12 +682,12 @@ public class AirCraftHandler : MonoBehaviour
 		result.Stop();
 		return result;
 	}
-	private Timer CreateTimer(int delay_)
+	private Timer CreateTimer(int delay)
 	{
 		// Clones the scene object named "Timer", which must exist.
 		GameObject timer=(GameObject)Instantiate(GameObject.Find("Timer").gameObject, Vector3.zero, Quaternion.identity);
-		Timer PotatoTimer=(Timer)timer.GetComponent("Timer");
-		PotatoTimer.SetTimeDuration(delay_);
-		return PotatoTimer;		
+		Timer timerScript=(Timer)timer.GetComponent("Timer");
+		timerScript.SetTimeDuration(delay);
+		return timerScript;		
 	}
 }

@@ -35,15 +35,15 @@ public class Arrow : MonoBehaviour {
 			// from matching.
 			switch(obj.GetComponent<LevelObject>().GetType().Name){
 			case "PickPointObjective":
-				GameObject a = obj.GetComponent<PickPointObjective>().next;
-				if(a!=null)
-					target = a.transform;
+				GameObject nextAfterPickPoint = obj.GetComponent<PickPointObjective>().next;
+				if(nextAfterPickPoint!=null)
+					target = nextAfterPickPoint.transform;
 				Debug.Log("PickPointObjective test");
 				break;
 			case "RemoveIceObjective":
-				GameObject b = obj.GetComponent<RemoveIceObjective>().next;
-				if(b!=null)
-					target = b.transform;
+				GameObject nextAfterIce = obj.GetComponent<RemoveIceObjective>().next;
+				if(nextAfterIce!=null)
+					target = nextAfterIce.transform;
 				Debug.Log("RemoveIceObjective test");
 				break;
 			default:break;

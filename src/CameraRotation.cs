@@ -14,8 +14,8 @@ public class CameraRotation : MonoBehaviour {
 	void Update () {
 		// Visual aid only: Debug.DrawLine shows in the Scene view.
 		Vector3 shootDir = cameraTarget.position - transform.position ;
-		float instance = shootDir.magnitude;
+		float distance = shootDir.magnitude;
 		Vector3 v = transform.position;
-		Debug.DrawLine ( v, v + shootDir/instance, Color.red);
+		Debug.DrawLine ( v, v + shootDir/distance, Color.red);
 	}
 }

@@ -44,12 +44,12 @@ public class GameManager : MonoBehaviour {
 		Debug.Log("Initilizing GameManager");
 		// Runs once per Start, so the launch counter is bumped each time a GameManager starts, not
 		// each level.
-		LoadPersistantProperites();
+		LoadPersistentProperties();
 	}
 	void Update () {
 	
 	}
-	private void LoadPersistantProperites()
+	private void LoadPersistentProperties()
 	{
 		Debug.Log("Loading Persistant Properites of GameManger");
 		_unlockedLevels=PlayerPrefs.GetInt("unlockedLevelsKey",GameConfigurations.UnlockedLevelsAtStart);

@@ -91,15 +91,15 @@ public class GameOverDialouge : MonoBehaviour {
 			if(PlayerPrefs.GetString("rateUs")=="rated"){
 				gameOver.SetActive (true);
 			}else{
-				int _gpcount=PlayerPrefs.GetInt ("gpcount",0);
+				int gpCount=PlayerPrefs.GetInt ("gpcount",0);
 				// Asks for a rating on every second completed game (count 2, 4, 6...) until the
 				// player has rated; count 0 never asks.
-				if( _gpcount>0 && (_gpcount%2==0)){
+				if( gpCount>0 && (gpCount%2==0)){
 					rateUsDilouge.SetActive (true);
 				}else{
 					gameOver.SetActive (true);
 				}
-				PlayerPrefs.SetInt ("gpcount", _gpcount+1);
+				PlayerPrefs.SetInt ("gpcount", gpCount+1);
 				PlayerPrefs.Save();
 			}
 			next.GetComponent<SpriteRenderer>().enabled = true;
@@ -136,7 +136,7 @@ public class GameOverDialouge : MonoBehaviour {
 		// another set.
 		next.TouchDown_Click_Event += nextButtonAction;
 		restart.TouchDown_Click_Event += restartButtonAction;
-		mainMenu.TouchDown_Click_Event += mainmeuButtonAction;
+		mainMenu.TouchDown_Click_Event += mainMenuButtonAction;
 	}
 	public static event System.Action resetGameEvent;
 	public static event System.Action MainMenuEvent;
@@ -168,7 +168,7 @@ public class GameOverDialouge : MonoBehaviour {
 		GameConstants.levelNo = currentLevel;
 		Application.LoadLevel (3);
 	}
-	void mainmeuButtonAction(GameObject obj){
+	void mainMenuButtonAction(GameObject obj){
 		Time.timeScale=1;
 		loading.SetActive (true);
 			// The banner is shown again only when ad removal has not been bought.

@@ -110,10 +110,10 @@ public class Goat : MonoBehaviour {
 		public bool CheckRaycasting()
 		{
 		// The ray starts 2.5 units left of and 1 up from the nozzle and reaches 15.5 units.
-		Vector3 fwd=new Vector3(nozle.transform.position.x -2.5f,nozle.transform.position.y+1,nozle.transform.position.z);
+		Vector3 origin=new Vector3(nozle.transform.position.x -2.5f,nozle.transform.position.y+1,nozle.transform.position.z);
 		Vector3 dir=nozle.transform.TransformDirection(Vector3.forward);
-		Debug.DrawRay(fwd,dir*15.5f,Color.green);
-		if(Physics.Raycast(fwd,dir,out hit,15.5f))
+		Debug.DrawRay(origin,dir*15.5f,Color.green);
+		if(Physics.Raycast(origin,dir,out hit,15.5f))
 		{
 		Debug.Log("ray hit object:"+hit.transform.name);
 			// Only an object named exactly "explosion" counts as fire.

@@ -99,18 +99,18 @@ public class JoyStick : MonoBehaviour {
 		// The drag plane faces the camera through the stick, and the grab offset keeps the stick
 		// from jumping under the finger.
 		plane.SetNormalAndPosition(_camera.transform.forward, transform.position);
-		Ray rayL = _camera.ScreenPointToRay(touch);
-		plane.Raycast(rayL, out distanceOffset);
-		v3Offset = transform.position - rayL.GetPoint(distanceOffset);  
+		Ray touchRay = _camera.ScreenPointToRay(touch);
+		plane.Raycast(touchRay, out distanceOffset);
+		v3Offset = transform.position - touchRay.GetPoint(distanceOffset);  
 		
 		
 	}
 	
 	private void OnMouseDragEvent(Vector2 touch) {
-		Ray rayL = _camera.ScreenPointToRay(touch);
-		plane.Raycast(rayL, out distanceOffset);
+		Ray touchRay = _camera.ScreenPointToRay(touch);
+		plane.Raycast(touchRay, out distanceOffset);
 		
-		Vector3 end = rayL.GetPoint(distanceOffset);
+		Vector3 end = touchRay.GetPoint(distanceOffset);
 		Vector3 target = end + v3Offset;
 		Vector3 delta = target - oldPosition;
 		// ClampMagnitude keeps the stick inside a circle of radius around the rest position.

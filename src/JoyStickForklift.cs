@@ -97,20 +97,20 @@ public class JoyStickForklift : MonoBehaviour
 		// The plane faces the camera through the knob, so screen points map to the knob's depth.
 		// The offset stops the knob jumping to the pointer.
 		plane.SetNormalAndPosition(_camera.transform.forward, transform.position);
-		Ray Ray = _camera.ScreenPointToRay(touch);	
-		float Distance;
-		plane.Raycast(Ray, out Distance);
-		v3Offset = transform.position - Ray.GetPoint(Distance);
+		Ray touchRay = _camera.ScreenPointToRay(touch);	
+		float distance;
+		plane.Raycast(touchRay, out distance);
+		v3Offset = transform.position - touchRay.GetPoint(distance);
 		
 	}
 	void OnMouseDragEvent(Vector2 touch) {
-		Ray Ray = _camera.ScreenPointToRay(touch);		
-		float Distance;
-		plane.Raycast(Ray, out Distance);
-		Vector3 v3Pos = Ray.GetPoint(Distance);
-		Vector3 vector=v3Pos + v3Offset;
-		Vector3 p=vector - oldPosition;
-		transform.position = oldPosition+ Vector3.ClampMagnitude (p, radius);
+		Ray touchRay = _camera.ScreenPointToRay(touch);		
+		float distance;
+		plane.Raycast(touchRay, out distance);
+		Vector3 end = touchRay.GetPoint(distance);
+		Vector3 target=end + v3Offset;
+		Vector3 delta=target - oldPosition;
+		transform.position = oldPosition+ Vector3.ClampMagnitude (delta, radius);
 		if (verticalMoveOnly) {
 			// The lock sets local x to 0, not to the rest value. It matches rest only when rest
 			// local x is 0.

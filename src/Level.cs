@@ -12,14 +12,14 @@ public class Level : MonoBehaviour {
 	// Use this for initialization
 	protected void Start () {
 		Debug.Log ("Level--> Start ()");
-	initilize ();
+	initialize ();
 	}
 	void OnEnable(){
 		// Subscribed on enable and removed on disable so a disabled level gets no callbacks.
 		LevelObject.Objective_Complete+=objectiveCallBack;
 	}
 	
-	void initilize(){
+	void initialize(){
 		Debug.Log ("Levels Are being initilized");
 		// Every direct child counts as an objective, replacing any array set in the inspector.
 		objectives = new GameObject[transform.childCount];

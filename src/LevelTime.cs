@@ -24,7 +24,7 @@ public class LevelTime : MonoBehaviour {
 			enabled = false;
 		}
 
-		calculateTimeValeus();
+		calculateTimeValues();
 
 		string time = string.Empty;
 
@@ -41,7 +41,7 @@ public class LevelTime : MonoBehaviour {
 	}
 
 
-	void calculateTimeValeus(){
+	void calculateTimeValues(){
 
 		// Example: 125 s gives minutes 2.08, hours 0.03 and seconds 5, shown as "2:5". Seconds are
 		// not zero-padded.

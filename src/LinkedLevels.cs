@@ -22,8 +22,8 @@ public class LinkedLevels : Level {
 		
 		Debug.Log ("LinkedLevels--> objectiveCallBack objective:"+ obj.name);  
 		
-		LevelObject scriptName = obj.GetComponent<LevelObject>();
-		if(scriptName.isLastObjective){
+		LevelObject objective = obj.GetComponent<LevelObject>();
+		if(objective.isLastObjective){
 			
 			Debug.Log ("LinkedLevels --> Last objective");  
 			// -1 marks the chain as finished, so getCurrentObjective returns null from then on.

@@ -28,15 +28,15 @@ IEnumerator replaceScene()
 IEnumerator animateLoadingBlocks(){
 
 	float time = 1f;
-	Transform child1 = transform.GetChild(blockNum);
+	Transform block = transform.GetChild(blockNum);
 	Hashtable ht = new Hashtable();
 	ht.Add("x",1.4);
 	ht.Add("y",1.4);
 	ht.Add("time",time);
 	ht.Add("easetype",iTween.EaseType.easeInBack);
 
-	iTween.ScaleTo(child1.gameObject,ht);
-	iTween.ScaleTo(child1.gameObject,iTween.Hash("x",1,"y",1,
+	iTween.ScaleTo(block.gameObject,ht);
+	iTween.ScaleTo(block.gameObject,iTween.Hash("x",1,"y",1,
 				"time",time,"delay",time/2,"easetype",iTween.EaseType.easeInBack));
 
 
@@ -50,7 +50,7 @@ IEnumerator animateLoadingBlocks(){
 	}else{
 		blockNum ++;
 	}
-	iTween.ScaleTo(child1.gameObject,iTween.Hash("x",1,"y",1,
+	iTween.ScaleTo(block.gameObject,iTween.Hash("x",1,"y",1,
 				"time",time,"delay",time/2,"easetype",iTween.EaseType.easeInBack));
 	// The next pass starts after half a second while each tween runs longer, so tweens on
 	// neighbouring blocks overlap.

@@ -86,47 +86,47 @@ public class ObjectiveStrip : MonoBehaviour {
 	/// </summary>
 	void OnEnable()
 	{
-		LevelObject.Objective_Complete+= showObjecitvieComplete;
+		LevelObject.Objective_Complete+= showObjectiveComplete;
 	}
 
 	// Update is called once per frame
 	void Update () {
 				
 	}
-	private void showObjecitvieComplete(GameObject objective)
+	private void showObjectiveComplete(GameObject objective)
 	{
 	
-			LevelObject objecitveObect = objective.GetComponent<LevelObject>();
+			LevelObject objectiveObject = objective.GetComponent<LevelObject>();
 		// The animation plays only for non-final objectives with non-empty text. The text is
 		// replaced either way.
-		if(objecitveObect.isLastObjective==false && objecitveObect.ObjectiveText.Length > 0)
+		if(objectiveObject.isLastObjective==false && objectiveObject.ObjectiveText.Length > 0)
 			animation.Play();
-		textMesh.text = objecitveObect.ObjectiveText;
-		Debug.Log("showing objecitve completed strip:::"+objecitveObect.ObjectiveText+" objective name:"+objecitveObect.GetType().Name);
+		textMesh.text = objectiveObject.ObjectiveText;
+		Debug.Log("showing objecitve completed strip:::"+objectiveObject.ObjectiveText+" objective name:"+objectiveObject.GetType().Name);
 	
 		// Matching is on the runtime class name, so a subclass with another name will not match.
-		if (objecitveObect.GetType ().Name == "PickPointObjective") {
+		if (objectiveObject.GetType ().Name == "PickPointObjective") {
 			Debug.Log ("showing objecitve help PickPointObjective");
-			PickPointObjective objecitve = objective.GetComponent<PickPointObjective> ();
-			if (objecitve != null && objecitve.next != null) {
-				LevelObject nextObjecitve = objecitve.next.GetComponent<LevelObject> ();
-				if (nextObjecitve != null&& nextObjecitve.GetType ().Name == "CraneObjective") {
+			PickPointObjective pickPoint = objective.GetComponent<PickPointObjective> ();
+			if (pickPoint != null && pickPoint.next != null) {
+				LevelObject nextObjective = pickPoint.next.GetComponent<LevelObject> ();
+				if (nextObjective != null&& nextObjective.GetType ().Name == "CraneObjective") {
 					Debug.Log ("showing objecitve help for next obective RemoveIceObjective");
 
 					helpShown = true;
 				}
 			}
-		} else if (objecitveObect.GetType ().Name == "RemoveIceObjective") {
+		} else if (objectiveObject.GetType ().Name == "RemoveIceObjective") {
 			Debug.Log ("showing objecitve help RemoveIceObjective");
 
-		} else if (objecitveObect.GetType ().Name == "CraneObjective") {
+		} else if (objectiveObject.GetType ().Name == "CraneObjective") {
 			Debug.Log ("showing objecitve help CraneObjective");
 
 		}
 	}
 	void OnDisable()
 	{
-		LevelObject.Objective_Complete-= showObjecitvieComplete;
+		LevelObject.Objective_Complete-= showObjectiveComplete;
 		animation.Stop ();
 	}
 	/// <summary>

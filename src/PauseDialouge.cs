@@ -17,7 +17,7 @@ public class PauseDialouge : MonoBehaviour {
 
 		resumeButton.TouchDown_Click_Event += resumeButtonAction;
 		restart.TouchDown_Click_Event += restartButtonAction;
-		mainMenu.TouchDown_Click_Event += mainmeuButtonAction;
+		mainMenu.TouchDown_Click_Event += mainMenuButtonAction;
 	}
 	
 	// Update is called once per frame
@@ -36,7 +36,7 @@ public class PauseDialouge : MonoBehaviour {
 		loading.SetActive (true);
 		Application.LoadLevel (3);
 	}
-	void mainmeuButtonAction (GameObject obj)
+	void mainMenuButtonAction (GameObject obj)
 	{
 		Time.timeScale=1f;
 

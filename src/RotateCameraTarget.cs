@@ -30,11 +30,11 @@ public class RotateCameraTarget : MonoBehaviour {
 		{
 			Debug.DrawRay(ray.origin, ray.direction);
 			
-			CheckAndRotateTarger();
+			CheckAndRotateTarget();
 		}
 	}
 	
-	void CheckAndRotateTarger()
+	void CheckAndRotateTarget()
 	{
 		// Both checks run each frame. With both arrays non-empty, the tag check runs last and its
 		// result sets rotated.

@@ -11,7 +11,7 @@ public class RotationOldDriveScript : MonoBehaviour
 	bool flag;
 	bool isMouseUp;
 	Rect  steeringRect;
-	Rect  steeringRect2;
+	Rect  touchRect;
 	public GamePlayManager gameplayManager;
 	public  Texture2D touchRectTexture;
 	public	Texture2D texture_steering;
@@ -52,7 +52,7 @@ public class RotationOldDriveScript : MonoBehaviour
 
 		// Width and height both scale with getX, so the wheel stays square.
 		steeringRect= new Rect(stx,sty, Utils.getX(texture_steering.width),Utils.getX(texture_steering.height)); 
-		steeringRect2= new Rect(Utils.getX(-(50)),Utils.getY(200), Utils.getX((100*4)),Utils.getY((100*4)));
+		touchRect= new Rect(Utils.getX(-(50)),Utils.getY(200), Utils.getX((100*4)),Utils.getY((100*4)));
 		Platform= (int)Application.platform;
 		
 	}
@@ -190,7 +190,7 @@ public class RotationOldDriveScript : MonoBehaviour
 		// before the test.
 		Vector2 position2 = new Vector2(position.x, (Screen.height - position.y));
 		
-		return steeringRect2.Contains( position2);
+		return touchRect.Contains( position2);
 	}
 	
 	void  OnDown (Vector2  touch){

@@ -30,16 +30,16 @@ public class Sensor : MonoBehaviour {
 		if (!isSensorModeEnabled) {
 			GameObject[] hurdles = GameObject.FindGameObjectsWithTag ("Hurdle");
 			for(int i=0; i<hurdles.Length; i++){
-				Transform obj=hurdles[i].transform;
-				if(obj.GetComponent<MeshCollider>()!=null){
-					obj.GetComponent<MeshCollider>().enabled=false;
+				Transform hurdle=hurdles[i].transform;
+				if(hurdle.GetComponent<MeshCollider>()!=null){
+					hurdle.GetComponent<MeshCollider>().enabled=false;
 				}				
-				if(obj.GetComponent<BoxCollider>()!=null){
-					obj.GetComponent<BoxCollider>().enabled=false;
+				if(hurdle.GetComponent<BoxCollider>()!=null){
+					hurdle.GetComponent<BoxCollider>().enabled=false;
 				}
-				if(obj.childCount>0){
+				if(hurdle.childCount>0){
 					// Add collider
-					BoxCollider tempCollider = obj.gameObject.AddComponent<BoxCollider>();
+					BoxCollider tempCollider = hurdle.gameObject.AddComponent<BoxCollider>();
 					tempCollider.isTrigger = true;
 				}
 			}
@@ -149,14 +149,14 @@ public class Sensor : MonoBehaviour {
 			}			
 		}
 	}
-	Timer CreateTimer (float delay_)
+	Timer CreateTimer (float delay)
 	{
 		// Clones the scene object named "Timer", which must exist, and does not use a prefab
 		// asset.
-		GameObject timerPrefab = (GameObject)Instantiate (GameObject.Find ("Timer").gameObject, Vector3.zero, Quaternion.identity);
-		Timer tScript = (Timer)timerPrefab.GetComponent ("Timer");
-		tScript.SetTimeDuration (delay_);		
-		return tScript;
+		GameObject timer = (GameObject)Instantiate (GameObject.Find ("Timer").gameObject, Vector3.zero, Quaternion.identity);
+		Timer timerScript = (Timer)timer.GetComponent ("Timer");
+		timerScript.SetTimeDuration (delay);		
+		return timerScript;
 		
 	}
 	

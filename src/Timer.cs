@@ -14,7 +14,7 @@ public class Timer : MonoBehaviour {
 	private double paused_seconds = -1;
 	private float timeDelay = 0;
 	
-	private float offsetx = 0;
+	private float widthPerSecond = 0;
 
 	public Texture2D texture_gameplay_timebar_clock;
 	public Texture2D texture_gameplay_timebar;
@@ -64,32 +64,32 @@ public class Timer : MonoBehaviour {
 		               -10, -10);
 
 	}
-	private void DrawBackground(float x, float y, Texture2D texture_, float offsetX, float offsetY)
+	private void DrawBackground(float x, float y, Texture2D texture, float offsetX, float offsetY)
 	{ 
 		// Offsets are percentages of the texture size: -5 on a 200 px texture is -10 px; offsetX
 		// is unused.
-		offsetX = texture_.width * (offsetX / 100);
-		offsetY = texture_.height * (offsetY / 100);
+		offsetX = texture.width * (offsetX / 100);
+		offsetY = texture.height * (offsetY / 100);
 		
 		GUI.DrawTexture( new Rect ( 	Utils.getX(x), 
 		                           Utils.getY(y), 
 		                           
-		                           Utils.getX(texture_.width),
-		                           Utils.getY(texture_.height + offsetY)
+		                           Utils.getX(texture.width),
+		                           Utils.getY(texture.height + offsetY)
 		                           ),
-		                texture_);
+		                texture);
 	}
-	void DrawTimeBarBackground(float x, float y, Texture2D texture_, float offsetX, float offsetY)
+	void DrawTimeBarBackground(float x, float y, Texture2D texture, float offsetX, float offsetY)
 	{ 
-		offsetX = Utils.getX(texture_.width) * (offsetX / 100);
-		offsetY = Utils.getY(texture_.height) * (offsetY / 100);
+		offsetX = Utils.getX(texture.width) * (offsetX / 100);
+		offsetY = Utils.getY(texture.height) * (offsetY / 100);
 		
 		if (!isPaused && isStarted) {
-			// offsetx is pixels per second: a 300 px bar over 60 s loses 5 px a second, empty at
-			// 60 s.
-			timebar_rect.width = Utils.getX (texture_gameplay_timebar.width) - Utils.getX (offsetx) * ((float)(Time.timeSinceLevelLoad - start - paused_seconds));
+			// The bar loses widthPerSecond pixels a second: a 300 px bar over 60 s loses 5 px a second,
+			// empty at 60 s.
+			timebar_rect.width = Utils.getX (texture_gameplay_timebar.width) - Utils.getX (widthPerSecond) * ((float)(Time.timeSinceLevelLoad - start - paused_seconds));
 		} 			
-		GUI.DrawTexture(timebar_rect , texture_);
+		GUI.DrawTexture(timebar_rect , texture);
 		
 	}
 	
@@ -131,7 +131,7 @@ public class Timer : MonoBehaviour {
 		this.timeDelay = t;
 
 		// A duration of 0 gives an infinite rate; call with t > 0.
-		this.offsetx = texture_gameplay_timebar.width / timeDelay;
+		this.widthPerSecond = texture_gameplay_timebar.width / timeDelay;
 	}
 
 	public void Increment(float t)
