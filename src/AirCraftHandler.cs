@@ -257,8 +257,7 @@ public class AirCraftHandler : MonoBehaviour
 		
 		// When ss reaches seconds and minutes remain, 60 seconds are borrowed, so 2:00 becomes
 		// 1:60. At zero minutes nothing changes.
-		int value=ss-seconds;
-		if(value==0)
+		if(ss-seconds==0)
 		{
 			if(mm!=0)
 			{

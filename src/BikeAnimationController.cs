@@ -13,7 +13,6 @@ public class BikeAnimationController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		float steer = Input.GetAxis("Horizontal");
-		float foeward = Input.GetAxis("Vertical");
 	
 		if(steer > 0){
 		}		 

@@ -30,7 +30,7 @@ public class DialogButton : MonoBehaviour {
 		// returns to that size.
 		px = this.transform.localScale.x;
 		py = this.transform.localScale.y;
-		render = (SpriteRenderer)this.gameObject.GetComponent<SpriteRenderer>().renderer;
+		render = this.gameObject.GetComponent<SpriteRenderer>();
 	}
 	
 	/// <summary>

@@ -266,7 +266,6 @@ public class LevelSelection : MonoBehaviour
 				{
 					ShowLockedDialog();
 				}else{
-					Vector3 desitnation = h.collider.transform.position;								
 					HoverSprite.transform.parent = h.collider.transform;
 					HoverSprite.transform.localPosition = new Vector3(0,0,0);			
 					GameConstants.levelNo = h.collider.GetComponent<Level>().tag;

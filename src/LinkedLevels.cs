@@ -44,9 +44,9 @@ public class LinkedLevels : Level {
 		// The index advances once per non-last objective, so objectives must be ordered as they
 		// are reached.
 		if (currentNodeIndex >= 0 && objectives[currentNodeIndex]!=null){
-			return objectives[currentNodeIndex] as GameObject;
+			return objectives[currentNodeIndex];
 		}
-		// IN other case send mt value
+		// Otherwise there is no current objective.
 		return null;
 	}
 }

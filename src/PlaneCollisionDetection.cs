@@ -15,8 +15,7 @@ public class PlaneCollisionDetection : MonoBehaviour
 				if (!GameConstants.isGameOver && collider != null && collider.tag != "Hurdle") {
 						GameConstants.isGameOver = true;
 						// Instantiate detonation FX
-						GameObject temp = (GameObject)Instantiate (prefab_detonator, transform.position, transform.rotation);
-						Destroy (temp, 5f);
+						Destroy (Instantiate (prefab_detonator, transform.position, transform.rotation), 5f);
 
 						GameConstants.isCrashed = true;
 						GameObject.FindWithTag ("AircraftModel").GetComponent<AirCraftHandler> ().ShowMissionStatMessage ("Crashed", "MissionFailed");

@@ -11,18 +11,7 @@ public class RayCastTest : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Vector3 toTarget = cameraTarget.position - transform.position;
-		float targetDist = toTarget.magnitude;
-		
-		
-		// This is the same Transform, not a copy, so LookAt turns this object toward the target.
-		Transform endpos=transform;
-		endpos.LookAt(cameraTarget);
-		
-		
-		// A zero targetDist makes direction NaN.
-		Vector3 direction = toTarget / targetDist;
-				
-		Debug.DrawLine(transform.position, transform.position + endpos.forward, Color.red);
+		transform.LookAt(cameraTarget);
+		Debug.DrawLine(transform.position, transform.position + transform.forward, Color.red);
 	}
 }

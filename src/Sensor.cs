@@ -39,8 +39,7 @@ public class Sensor : MonoBehaviour {
 				}
 				if(hurdle.childCount>0){
 					// Add collider
-					BoxCollider tempCollider = hurdle.gameObject.AddComponent<BoxCollider>();
-					tempCollider.isTrigger = true;
+					hurdle.gameObject.AddComponent<BoxCollider>().isTrigger = true;
 				}
 			}
 		}

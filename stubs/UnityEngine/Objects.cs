@@ -91,7 +91,6 @@ namespace UnityEngine
 
 		public Rigidbody rigidbody => GetComponent<Rigidbody>();
 		public AudioSource audio => GetComponent<AudioSource>();
-		public Renderer renderer => GetComponent<Renderer>();
 		public Animation animation => GetComponent<Animation>();
 
 		public static GameObject Find(string name) => Host.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
@@ -120,7 +119,6 @@ namespace UnityEngine
 		public Component GetComponent(string type) => go.GetComponent(type);
 		public Rigidbody rigidbody => go.rigidbody;
 		public AudioSource audio => go.audio;
-		public Renderer renderer => go.renderer;
 		public Animation animation => go.animation;
 		public void SendMessage(string methodName) => go.SendMessage(methodName);
 	}
