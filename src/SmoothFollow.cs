@@ -54,8 +54,7 @@ public class SmoothFollow : MonoBehaviour
 
     public virtual void Start()
     {
-        platform = ((int)Application.platform);
-        return;
+        platform = (int)Application.platform;
     }
 
     /// <summary>
@@ -66,24 +65,17 @@ public class SmoothFollow : MonoBehaviour
         target = obj;
         angle_offsetX = 0;
         height_offsetY = height;
-        return;
     }
 
     public virtual void Update()
     {
-        int num = default(int);
-        int num2 = default(int);
-        int num3 = default(int);
-        int num4 = default(int);
-        if (((
-      platform == 0)
-                     || platform == 7))
+        if (platform == (int)RuntimePlatform.OSXEditor || platform == (int)RuntimePlatform.WindowsEditor)
         {
             // The rects use GUI coordinates, where y grows downward, so the mouse y is flipped
             // before the test. Presses inside any of the three rects never turn the camera.
-            if (!rect1.Contains(new Vector2(Input.mousePosition.x, ((Screen.height - Input.mousePosition.y)))))
-                if (!rect2.Contains(new Vector2(Input.mousePosition.x, ((Screen.height - Input.mousePosition.y)))))
-                    if (!rect3.Contains(new Vector2(Input.mousePosition.x, ((Screen.height - Input.mousePosition.y)))))
+            if (!rect1.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y)))
+                if (!rect2.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y)))
+                    if (!rect3.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y)))
                     {
                         if (Input.GetMouseButtonDown(0))
                         {
@@ -92,19 +84,19 @@ public class SmoothFollow : MonoBehaviour
                         }
                         if (Input.GetMouseButton(0))
                         {
-                            num = ((int)(touch1.x));
-                            num2 = ((int)(Input.mousePosition.x));
-                            num3 = ((int)(touch2.y));
-                            num4 = ((int)(Input.mousePosition.y));
+                            int lastX = (int)touch1.x;
+                            int currentX = (int)Input.mousePosition.x;
+                            int lastY = (int)touch2.y;
+                            int currentY = (int)Input.mousePosition.y;
                             // The integer halving truncates, so a 41-pixel drag adds 20 degrees.
-                            angle_offsetX += (((num2 - num)) / 2);
+                            angle_offsetX += (currentX - lastX) / 2;
                             // 20 pixels of vertical drag change the height offset by 1.
-                            height_offsetY -= (((num4 - num3)) / 20f);
+                            height_offsetY -= (currentY - lastY) / 20f;
                             // Keeps the height offset between 0 and getY(50), which scales with
                             // screen height: 100 on a 1280-pixel-high screen.
-                            if (!((height_offsetY >= 0)))
+                            if (!(height_offsetY >= 0))
                                 height_offsetY = 0;
-                            if (!((height_offsetY <= getY(50f)))) height_offsetY = getY(50f);
+                            if (!(height_offsetY <= getY(50f))) height_offsetY = getY(50f);
                             // Easing is faster while dragging, and releasing drops it back to 2.
                             rotationDamping = 6;
                             heightDamping = 6;
@@ -124,9 +116,7 @@ public class SmoothFollow : MonoBehaviour
         {
             // The loop body runs only while exactly one touch is down, so two-finger gestures are
             // ignored.
-            for (int i = 0; ((
-                i < Input.touchCount)
-                            && ((Input.touchCount == 1))); i++)
+            for (int i = 0; i < Input.touchCount && Input.touchCount == 1; i++)
             {
                 Touch touch = Input.GetTouch(i);
                 if (!rect1.Contains(new Vector2(touch.position.x, Screen.height - touch.position.y))) if (!rect2.Contains(new Vector2(touch.position.x, Screen.height - touch.position.y))) if (!rect3.Contains(new Vector2(touch.position.x, Screen.height - touch.position.y))) {
@@ -135,24 +125,22 @@ public class SmoothFollow : MonoBehaviour
                                 // Moves count only for the finger that began the drag. The -1 set
                                 // on release matches no finger.
                                 fingerId = touch.fingerId;
-                                touch1 = ((Vector3)(touch.position));
-                                touch2 = ((Vector3)(touch.position));
+                                touch1 = touch.position;
+                                touch2 = touch.position;
                             }
-                            if (((
-                                touch.phase == TouchPhase.Moved)
-                                            && ((touch.fingerId == fingerId))))
+                            if (touch.phase == TouchPhase.Moved && touch.fingerId == fingerId)
                             {
-                                num = ((int)(touch1.x));
-                                num2 = ((int)(Input.mousePosition.x));
-                                num3 = ((int)(touch2.y));
-                                num4 = ((int)(Input.mousePosition.y));
-                                angle_offsetX += (((num2 - num)) / 2);
-                                height_offsetY -= (((num4 - num3)) / 20f);
-                                if (!((height_offsetY >= 0)))
+                                int lastX = (int)touch1.x;
+                                int currentX = (int)Input.mousePosition.x;
+                                int lastY = (int)touch2.y;
+                                int currentY = (int)Input.mousePosition.y;
+                                angle_offsetX += (currentX - lastX) / 2;
+                                height_offsetY -= (currentY - lastY) / 20f;
+                                if (!(height_offsetY >= 0))
                                     height_offsetY = 0;
-                                if (!((height_offsetY <= getY(50f)))) height_offsetY = getY(50f);
-                                touch1 = ((Vector3)(touch.position));
-                                touch2 = ((Vector3)(touch.position));
+                                if (!(height_offsetY <= getY(50f))) height_offsetY = getY(50f);
+                                touch1 = touch.position;
+                                touch2 = touch.position;
                                 rotationDamping = 6;
                                 heightDamping = 6;
                             }
@@ -172,29 +160,29 @@ public class SmoothFollow : MonoBehaviour
     /// </summary>
     public virtual void LateUpdate()
     {
-        if (!(target))
+        if (!target)
             return;
-        wantedRotationAngle = ((target.eulerAngles.y + angle_offsetX));
-        wantedHeight = ((target.position.y + height_offsetY));
+        wantedRotationAngle = target.eulerAngles.y + angle_offsetX;
+        wantedHeight = target.position.y + height_offsetY;
         currentRotationAngle = transform.eulerAngles.y;
         currentHeight = transform.position.y;
         // LerpAngle wraps at 360, so going from 350 to 10 eases through 20 degrees. With damping 6
         // at 60 fps, t is 0.1, closing a tenth of the gap each frame.
-        currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, ((rotationDamping * Time.deltaTime)));
-        currentHeight = Mathf.Lerp(currentHeight, wantedHeight, ((heightDamping * Time.deltaTime)));
+        currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
+        currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
         currentRotation = Quaternion.Euler(0, currentRotationAngle, 0);
         // Places the camera distance units behind the target along the eased yaw, then replaces
         // only y with the eased height.
         transform.position = target.position;
-        transform.position -= ((currentRotation * Vector3.forward * distance));
-        Vector3 tmp2 = transform.position; tmp2.y = ((currentHeight)); transform.position = tmp2;
+        transform.position -= currentRotation * Vector3.forward * distance;
+        Vector3 position = transform.position; position.y = currentHeight; transform.position = position;
         transform.LookAt(target);
     }
 
     public virtual float getX(float valX)
     {
-        float val = ((valX / 960 * 100));
-        return ((((val / 100)) * Screen.width));
+        float val = valX / 960 * 100;
+        return val / 100 * Screen.width;
     }
 
     /// <summary>
@@ -202,7 +190,7 @@ public class SmoothFollow : MonoBehaviour
     /// </summary>
     public virtual float getY(float valY)
     {
-        float val = ((valY / 640 * 100));
-        return ((((val / 100)) * Screen.height));
+        float val = valY / 640 * 100;
+        return val / 100 * Screen.height;
     }
 }
