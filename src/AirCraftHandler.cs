@@ -188,7 +188,7 @@ public class AirCraftHandler : MonoBehaviour
 		FlyButton.TouchDown_Click_Event+=FlyButton_OnClick;
 		// Career mode builds no missions, so missionArray is read only outside career mode.
 		if(GameConstants.CurrentGameMode!=GameMode.CareerMode)
-		{missionArray=new MissionLevels[12];
+		{missionArray=new MissionLevels[GameConstants.totalLevels];
 		
 			for(int i=0;i<missionArray.Length;i++)
 			{

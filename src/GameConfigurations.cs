@@ -1,5 +1,5 @@
 /// <summary>
-/// Start-up settings. Three levels are open on a fresh install, as SelectLevel's default says.
+/// Start-up settings. Three levels are open on a fresh install.
 /// </summary>
 public static class GameConfigurations
 {

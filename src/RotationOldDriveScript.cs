@@ -28,10 +28,9 @@ public class RotationOldDriveScript : MonoBehaviour
 	bool  isClockwise;
 	private bool isPaused;
 	/// <summary>
-	/// Raw RuntimePlatform value; 0 and 7 are the macOS and Windows editors, which use keys and
-	/// mouse instead of touch.
+	/// The macOS and Windows editors use keys and mouse instead of touch.
 	/// </summary>
-	int Platform ;
+	RuntimePlatform Platform ;
 	private RaycastHit hit ;
 
 	RaycastHit hit2 ;
@@ -53,7 +52,7 @@ public class RotationOldDriveScript : MonoBehaviour
 		// Width and height both scale with getX, so the wheel stays square.
 		steeringRect= new Rect(stx,sty, Utils.getX(texture_steering.width),Utils.getX(texture_steering.height)); 
 		touchRect= new Rect(Utils.getX(-(50)),Utils.getY(200), Utils.getX((100*4)),Utils.getY((100*4)));
-		Platform= (int)Application.platform;
+		Platform= Application.platform;
 		
 	}
 	
@@ -64,7 +63,7 @@ public class RotationOldDriveScript : MonoBehaviour
 			
 			ray= hcamera.ScreenPointToRay(Input.mousePosition);
 			
-			if(Platform==0||Platform==7)
+			if(Platform==RuntimePlatform.OSXEditor||Platform==RuntimePlatform.WindowsEditor)
 			{
 				if(UnityEngine.Input.GetAxis("Horizontal")>0)
 				{

@@ -34,7 +34,7 @@ public class SelectLevel : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Without a saved value the first 3 levels are unlocked.
-		GameConstants.levelUnlockedNo= PlayerPrefs.GetInt("UnlockedLevel",3);
+		GameConstants.levelUnlockedNo= PlayerPrefs.GetInt("UnlockedLevel",GameConfigurations.UnlockedLevelsAtStart);
 
 		GameManager.instance.LevelNumber=1;
 				SelectGameLevel(1);
